@@ -17,28 +17,42 @@ namespace OptionsCalcWasm.Shared
 
         [Inject] IJSRuntime js { get; set; }
 
-        private List<Operation> optionsList;
-        private Calculator calculator;
-        private List<CalculationResult> calculationResults;
-        private Operation newOperation;
+        [Inject] IConfiguration Configuration { get; set; }
+
+        private List<Operation> optionsList = new();
+        private Calculator calculator = new();
+        private List<CalculationResult> calculationResults = new();
+        private Operation newOperation = new(OperationCommand.Buy, OperationType.Call, 0, 0, 0);
         private bool BeginAddNewOp;
-        private int CurrentOperationIdx;
+        private int CurrentOperationIdx = -1;
         private string PayoffTitle;
-        private string FieldSeparator;
-        private string DecimalSeparator;
+        private string FieldSeparator = ",";
+        private string DecimalSeparator = ".";
         private string PastedTextFromAvaOptions;
         private string SaveFileName;
         private PlotlyChart chart;
-        private Config config;
-        private Layout layout;
-        private IList<ITrace> data;
+        private Config config = new();
+        private Layout layout = new()
+        {
+            Title = new Title { Text = "Payoff" },
+            XAxis = new List<XAxis> { new() { Title = new LayoutLib.XAxisLib.Title() } },
+            YAxis = new List<YAxis> { new() { Title = new LayoutLib.YAxisLib.Title() } },
+            Shapes = new List<Shape>(),
+            Annotations = new List<Annotation>()
+        };
+        private IList<ITrace> data = new List<ITrace>
+        {
+            new Scatter { Name = "Profit", Fill = Plotly.Blazor.Traces.ScatterLib.FillEnum.ToZeroY, Line = new() { Color = "green" }, X = new List<object>(), Y = new List<object>() },
+            new Scatter { Name = "Loss", Fill = Plotly.Blazor.Traces.ScatterLib.FillEnum.ToZeroY, Line = new() { Color = "red" }, X = new List<object>(), Y = new List<object>() },
+            new Scatter { Name = "Actual Price", Mode = Plotly.Blazor.Traces.ScatterLib.ModeFlag.Markers, Marker = new() { Color = "blue", Size = 10 }, X = new List<object>(), Y = new List<object>() }
+        };
 
         [Parameter] public List<Operation> OptionsInput { get; set; }
-        [Parameter] public string MinRange { get; set; }
-        [Parameter] public string MaxRange { get; set; }
-        [Parameter] public int Steps { get; set; }
+        [Parameter] public string MinRange { get; set; } = "Auto";
+        [Parameter] public string MaxRange { get; set; } = "Auto";
+        [Parameter] public int Steps { get; set; } = 10;
         [Parameter] public double ActualPrice { get; set; }
-        [Parameter] public double ConversionRate { get; set; }
+        [Parameter] public double ConversionRate { get; set; } = 1.0;
         [Parameter] public string Product { get; set; }
 
         /// <summary>
@@ -143,10 +157,10 @@ namespace OptionsCalcWasm.Shared
             scatterACtualPrice.X.Clear();
             scatterACtualPrice.Y.Clear();
 
-            scatter1.X.AddRange(convertedX);
-            scatter2.X.AddRange(convertedX);
-            scatter1.Y.AddRange(convertedY1);
-            scatter2.Y.AddRange(convertedY2);
+            scatter1.X = convertedX;
+            scatter2.X = convertedX;
+            scatter1.Y = convertedY1;
+            scatter2.Y = convertedY2;
 
             // A price of 0 means no current price is known, so no marker or arrow is drawn.
             if (actualPrice > 0)
@@ -255,10 +269,11 @@ namespace OptionsCalcWasm.Shared
                 toPrice = double.Parse(MaxRange);
 
             // The price is fetched only when none was entered and the product is recognised; the
-            // request goes through a CORS proxy because the browser blocks the direct call.
+            // request goes through a CORS proxy, set in the app settings, because the browser
+            // blocks the direct call.
             if(ActualPrice == 0 && PriceFeeder.IsValidInstrument(Product))
             {
-                string proxyUrl = "https://corsproxy.io/?";
+                string proxyUrl = Configuration["PriceProxyUrl"];
                 string baseURI = PriceFeeder.GetBaseURI(Product);
                 string url = proxyUrl + WebUtility.UrlEncode(baseURI);
                 ActualPrice = PriceFeeder.ParseJsonResponse(await Http.GetStringAsync(url));
