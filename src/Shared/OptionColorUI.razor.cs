@@ -363,7 +363,11 @@ namespace OptionsCalcWasm.Shared
             {
                 var importedOperations = AvaOptionsOperationsParser.GetOperationsFromAvaOptions(PastedTextFromAvaOptions);
                 // An empty or failed parse leaves the current list and product as they are.
-                if (importedOperations == null || importedOperations.Count == 0) return;
+                if (importedOperations == null || importedOperations.Count == 0)
+                {
+                    PastedTextFromAvaOptions = string.Empty;
+                    return;
+                }
                 this.optionsList.AddRange(importedOperations);
                 Product = importedOperations[0].Product;
                 await UpdatePayoff();
@@ -404,10 +408,11 @@ namespace OptionsCalcWasm.Shared
         }
         private async Task OnInputFileChange(InputFileChangeEventArgs e)
         {
-            var ms = new MemoryStream();
+            using var ms = new MemoryStream();
             // Files over 512000 bytes make OpenReadStream throw, which limits how large a loaded
             // strategy can be.
-            await e.File.OpenReadStream(512000).CopyToAsync(ms);
+            await using (var fileStream = e.File.OpenReadStream(512000))
+                await fileStream.CopyToAsync(ms);
             var buf = ms.ToArray();
             ms.Close();
             OperationsConfiguration opConf = SerializationUtility.GetConfiguration(System.Text.Encoding.UTF8.GetString(buf));
