@@ -363,14 +363,12 @@ namespace OptionsCalcWasm.Shared
             {
                 var importedOperations = AvaOptionsOperationsParser.GetOperationsFromAvaOptions(PastedTextFromAvaOptions);
                 // An empty or failed parse leaves the current list and product as they are.
-                if (importedOperations == null || importedOperations.Count == 0)
+                if (importedOperations != null && importedOperations.Count > 0)
                 {
-                    PastedTextFromAvaOptions = string.Empty;
-                    return;
+                    this.optionsList.AddRange(importedOperations);
+                    Product = importedOperations[0].Product;
+                    await UpdatePayoff();
                 }
-                this.optionsList.AddRange(importedOperations);
-                Product = importedOperations[0].Product;
-                await UpdatePayoff();
             }
             PastedTextFromAvaOptions = string.Empty;
         }
