@@ -119,7 +119,7 @@ namespace OptionsCalcWasm.Shared
         }
         private async Task AddScatter(double[] x, double[] y, double actualPrice, double actualPL, double[] percentages)
         {
-            int lineWidth = 1; // LarghezzabDella linea dashed
+            int lineWidth = 1; // Larghezza della linea dashed
             int annotationAngle = -90; // Angolazione del testo nelle annotations
             double[] y1 = new double[y.Length];
             double[] y2 = new double[y.Length];
@@ -144,7 +144,7 @@ namespace OptionsCalcWasm.Shared
             // null.
             var scatter1 = data.ElementAt(0) as Scatter;
             var scatter2 = data.ElementAt(1) as Scatter;
-            var scatterACtualPrice = data.ElementAt(2) as Scatter;
+            var scatterActualPrice = data.ElementAt(2) as Scatter;
 
             // Annotations and shapes are cleared before each redraw; without this, markers from
             // earlier payoffs would pile up on the chart.
@@ -154,8 +154,8 @@ namespace OptionsCalcWasm.Shared
             scatter1.Y.Clear();
             scatter2.X.Clear();
             scatter2.Y.Clear();
-            scatterACtualPrice.X.Clear();
-            scatterACtualPrice.Y.Clear();
+            scatterActualPrice.X.Clear();
+            scatterActualPrice.Y.Clear();
 
             scatter1.X = convertedX;
             scatter2.X = convertedX;
@@ -165,8 +165,8 @@ namespace OptionsCalcWasm.Shared
             // A price of 0 means no current price is known, so no marker or arrow is drawn.
             if (actualPrice > 0)
             {
-                scatterACtualPrice.X.Add(actualPrice);
-                scatterACtualPrice.Y.Add(actualPL);
+                scatterActualPrice.X.Add(actualPrice);
+                scatterActualPrice.Y.Add(actualPL);
                 layout.Annotations.Add(new LayoutLib.Annotation
                 {
                     X = actualPrice,
